@@ -193,7 +193,7 @@ public class GameplayScript : MonoBehaviour {
             vehiclespos.transform.position = positions[currentlevel];
         
              Levels[9].SetActive(true);
-            objectivetext.text = "Go To TheFinish Point ";
+            objectivetext.text = "Go To The Finish Point ";
             LevelTime = 210;
         }
 		// The countdown starts from the LevelTime chosen above, for example 200 seconds shows as
@@ -399,6 +399,16 @@ public class GameplayScript : MonoBehaviour {
         // Setting timeScale to 0 freezes Update-driven movement and Invoke timers until something
         // sets it back.
         Time.timeScale = 0;
+    }
+
+    public void playbuttonclicked()
+    {
+        isGameStarted = true;
+    }
+
+    void ShowChartboostAd()
+    {
+        FindObjectOfType<GoogleMobileAdsDemoScript>().ShowInterstitial();
     }
 
 

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PassengerScript : MonoBehaviour {
+	void OnTriggerEnter(Collider other){
+
+		if (other.tag.Equals ("Player"))
+		{
+			FinalPositionScript.PassengerCount++;
+		}
+	}
+}
