@@ -1,5 +1,4 @@
 using System.IO;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -24,7 +23,7 @@ public abstract class HostTest
 
 	protected int Logged(string line)
 	{
-		return Regex.Matches(log.ToString(), Regex.Escape(line)).Count;
+		return log.ToString().Split(line).Length - 1;
 	}
 
 	/// <summary>The level scene with CurrentLevel and SelectedBus stored, after its first frame.</summary>

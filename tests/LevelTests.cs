@@ -82,9 +82,10 @@ public class LevelTests : HostTest
 		LevelScene.Run(0.2f);
 		Assert.Equal(1, Logged("interstitial"));
 		Assert.False(scene.Banner("LevelFailed").enabled);
-		Assert.False(GameObject.Find("please wait").GetComponent<UnityEngine.UI.Image>().enabled);
+		UnityEngine.UI.Image wait = GameObject.Find("please wait").GetComponent<UnityEngine.UI.Image>();
+		Assert.False(wait.enabled);
 		LevelScene.Run(1);
-		Assert.True(GameObject.Find("please wait").GetComponent<UnityEngine.UI.Image>().enabled);
+		Assert.True(wait.enabled);
 		Assert.False(scene.gameplay.GameFailDialog.activeSelf);
 		LevelScene.Run(1);
 		Assert.True(scene.gameplay.GameFailDialog.activeSelf);
@@ -155,16 +156,18 @@ public class LevelTests : HostTest
 	public void CraneButtonsSwapTheirControls()
 	{
 		GameplayScript gameplay = StartLevel().gameplay;
+		GameObject[] controls = { gameplay.CraneBtns.transform.GetChild(0).gameObject, gameplay.CraneBtns.transform.GetChild(1).gameObject, gameplay.BtnOn, gameplay.BtnOFF };
 		gameplay.ButtonOn();
-		Assert.Equal(new[] { false, true, false, true }, new[] { gameplay.CraneBtns.transform.GetChild(0).gameObject, gameplay.CraneBtns.transform.GetChild(1).gameObject, gameplay.BtnOn, gameplay.BtnOFF }.Select(g => g.activeSelf));
+		Assert.Equal(new[] { false, true, false, true }, controls.Select(g => g.activeSelf));
 		gameplay.ButtonOFF();
-		Assert.Equal(new[] { true, false, true, false }, new[] { gameplay.CraneBtns.transform.GetChild(0).gameObject, gameplay.CraneBtns.transform.GetChild(1).gameObject, gameplay.BtnOn, gameplay.BtnOFF }.Select(g => g.activeSelf));
+		Assert.Equal(new[] { true, false, true, false }, controls.Select(g => g.activeSelf));
 	}
 
 	[Fact]
 	public void MixerStepsSandWaterMixThenCompleteTheLevel()
 	{
-		GameplayScript gameplay = StartLevel().gameplay;
+		LevelScene scene = StartLevel();
+		GameplayScript gameplay = scene.gameplay;
 		GameObject[] steps = Enumerable.Range(0, 4).Select(i => gameplay.MixerBtns.transform.GetChild(i).gameObject).ToArray();
 		steps[1].SetActive(false);
 		steps[3].SetActive(false);
@@ -182,9 +185,9 @@ public class LevelTests : HostTest
 		LevelScene.Run(1);
 		Assert.InRange(gameplay.mixture.transform.eulerAngles.y, 59, 61);
 		LevelScene.Run(3.8f);
-		Assert.False(GameObject.Find("LevelEnd").GetComponent<UnityEngine.UI.Text>().enabled);
+		Assert.False(scene.Banner("LevelEnd").enabled);
 		LevelScene.Run(0.4f);
-		Assert.True(GameObject.Find("LevelEnd").GetComponent<UnityEngine.UI.Text>().enabled);
+		Assert.True(scene.Banner("LevelEnd").enabled);
 		LevelScene.Run(4.1f);
 		Assert.True(gameplay.GameCompleteDialog.activeSelf);
 	}

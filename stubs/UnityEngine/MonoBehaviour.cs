@@ -30,7 +30,7 @@ namespace UnityEngine
 		// Runs on scaled time, as Unity's invokes do; a name the class has no method for is logged.
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
-			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
+			MethodInfo m = Method(methodName);
 			if (m == null) {
 				print("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called.");
 				return;
@@ -54,9 +54,9 @@ namespace UnityEngine
 			Engine.Schedule(this, wait == null ? 0 : wait.seconds, wait == null ? 1 : 0, () => StartCoroutine(routine));
 		}
 
-		internal void Call(string methodName)
+		internal MethodInfo Method(string methodName)
 		{
-			GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)?.Invoke(this, null);
+			return GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
 		}
 	}
 
@@ -113,7 +113,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in objects.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>().ToList())) {
 				if (b && b.gameObject.activeInHierarchy && when(b)) {
 					mark(b);
-					b.Call(method);
+					b.Method(method)?.Invoke(b, null);
 				}
 			}
 		}
