@@ -3,7 +3,11 @@ using UnityEngine.UI;
 
 public class CoinScript : MonoBehaviour {
 	public Text coinstext;
-	private int coinscore= 0;
+	private static int coinscore= 0;
+	// Static, so every coin adds to one total; reset on each scene load.
+	void Start(){
+		coinscore = 0;
+	}
 	void OnTriggerEnter(Collider other){
 
 		if (other.tag.Equals ("Player"))

@@ -14,8 +14,8 @@ public class StuntFinalPosition : MonoBehaviour {
     {
     if(other.gameObject.CompareTag(player)&&!isOver)
         {
-            // isOver is set only when gamecomplete runs 0.1 s later, so entries within that delay
-            // can queue it again.
+            // Set now, so further entries within the 0.1 s delay don't queue it again.
+            isOver = true;
             Invoke("gamecomplete", 0.1f);
         }
     }

@@ -101,6 +101,7 @@ public class LevelTests : HostTest
 		scene.Sound("GPSound").Play();
 
 		Trigger(finish, scene.vehicles[0]);
+		Trigger(finish, scene.vehicles[0]);
 		Assert.True(scene.gameplay.GameButtons[0].activeSelf);
 		LevelScene.Run(0.15f);
 		Assert.False(scene.gameplay.GameButtons[0].activeSelf);

@@ -66,12 +66,16 @@ public class ObjectiveTests : HostTest
 	public void CoinCountsForThePlayerOnly()
 	{
 		CoinScript coin = LevelScene.Make<CoinScript>("Coin");
-		coin.coinstext = LevelScene.Make<Text>("CoinsText");
+		CoinScript second = LevelScene.Make<CoinScript>("Coin");
+		coin.coinstext = second.coinstext = LevelScene.Make<Text>("CoinsText");
+		Engine.Tick(1 / 60f);
 		Trigger(coin, LevelScene.Make("Traffic car"));
 		Assert.Null(coin.coinstext.text);
 		Trigger(coin, scene.vehicles[0]);
 		Assert.Equal("500", coin.coinstext.text);
 		Assert.False(coin.gameObject.activeSelf);
+		Trigger(second, scene.vehicles[0]);
+		Assert.Equal("1000", coin.coinstext.text);
 	}
 
 	[Fact]
