@@ -24,8 +24,8 @@ public class WoodPickScript : MonoBehaviour {
 		if (other.gameObject.tag.Equals ("Wood")) {
 			other.transform.parent=gameObject.transform;
 			// Untagging all wood stops a second piece being picked up while one is carried.
-			foreach(GameObject abc in Wood){
-				abc.tag = "Untagged";
+			foreach(GameObject piece in Wood){
+				piece.tag = "Untagged";
 			}
 
 
@@ -36,8 +36,8 @@ public class WoodPickScript : MonoBehaviour {
 			gameObject.transform.GetChild (0).gameObject.GetComponent<Rigidbody>().useGravity=true;
 			gameObject.transform.GetChild (0).gameObject.GetComponent<Rigidbody>().isKinematic=false;
 
-			foreach(GameObject abc in Wood){
-				abc.tag = "Wood";
+			foreach(GameObject piece in Wood){
+				piece.tag = "Wood";
 			}
             gameObject.transform.GetChild(0).transform.parent = null;
 			counter++;
