@@ -19,7 +19,7 @@ public class BallMoveScript : MonoBehaviour {
         {
             // In FixedUpdate, Time.deltaTime equals the fixed step, so each step pushes along z by
             // speed times that step.
-            Vector3 change = new Vector3(0.0f, 0.0f, Time.deltaTime * 1.0f);
+            Vector3 change = new Vector3(0.0f, 0.0f, Time.deltaTime);
             ball.AddForce(change * speed);
         }
 

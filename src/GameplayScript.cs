@@ -331,7 +331,6 @@ public class GameplayScript : MonoBehaviour {
         // The reward grows with the level just reached, for example 500 * 3 = 1500.
         cash += 500 * currentlevel;
         RewardText.text = (500 * currentlevel) + "";
-        float a=currentTime;
         
         
         print("here Web are total levels" + totalLevels);

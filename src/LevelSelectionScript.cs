@@ -22,13 +22,12 @@ public class LevelSelectionScript : MonoBehaviour {
         // The newest unlocked level index is 0-based, for example totalLevels 3 gives index 2.
         selectedLevel = totalLevels - 1;
 		print("selected level = " + selectedLevel);
-        GameObject lockContainer = Locks;
 
         // The Locks object must have at least 10 children, and LevelParent must have 10 level
         // entries, each with a Button at child 2.
         for (int i = 0; i < 10; i++)
         {
-            locks[i] = lockContainer.transform.GetChild(i).gameObject;
+            locks[i] = Locks.transform.GetChild(i).gameObject;
         }
         for (int i = 0; i < 10; i++)
         {

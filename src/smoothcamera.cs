@@ -43,7 +43,7 @@ public class smoothcamera : MonoBehaviour {
             {
                 // Points local -forward at the target with no damping, so the camera's back faces
                 // it.
-                _myTransform.rotation = Quaternion.FromToRotation(-Vector3.forward, (new Vector3(target.position.x, target.position.y, target.position.z) - _myTransform.position).normalized);
+                _myTransform.rotation = Quaternion.FromToRotation(-Vector3.forward, (target.position - _myTransform.position).normalized);
 
                 float distance = Vector3.Distance(target.position, _myTransform.position);
 
