@@ -20,9 +20,6 @@ public class EmissionScript : MonoBehaviour {
 		// affects only this object.
 		Renderer rend =GetComponent<Renderer>();
 		BallMat=rend.material;
-		float lerp = Mathf.PingPong(Time.time, 1.0f);
-		Color baseColor = Color.white; //Your color
-		Color emissive = baseColor * Mathf.LinearToGammaSpace(lerp);
 		colorVal = Mathf.PingPong (Time.time,1);
 		ChangeColor ();
 	

@@ -9,8 +9,6 @@ public class LevelManagerScript : MonoBehaviour {
 	void Start () {
         
         LevelParent = GameObject.Find("Levels");
-        // This value is read but not used anywhere in this method.
-        int currentLevels = PlayerPrefs.GetInt("CurrentLevel", 1);
     }
 	
 	// Update is called once per frame

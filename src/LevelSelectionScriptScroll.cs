@@ -7,7 +7,6 @@ public class LevelSelectionScriptScroll : MonoBehaviour {
 	void Start () {
 		
 		Time.timeScale = 1;
-		int totalLevels = PlayerPrefs.GetInt("totalLevels", 1);
 		
 	}
 	

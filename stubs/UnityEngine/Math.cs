@@ -152,7 +152,6 @@ namespace UnityEngine
 
 		public static Color yellow { get { return new Color(1, 0.92f, 0.016f, 1); } }
 		public static Color magenta { get { return new Color(1, 0, 1, 1); } }
-		public static Color white { get { return new Color(1, 1, 1, 1); } }
 
 		public static Color operator *(Color c, float d) { return new Color(c.r * d, c.g * d, c.b * d, c.a * d); }
 
@@ -173,11 +172,6 @@ namespace UnityEngine
 		{
 			float r = t % (2 * length);
 			return length - Math.Abs(r - length);
-		}
-
-		public static float LinearToGammaSpace(float value)
-		{
-			return value <= 0.0031308f ? 12.92f * value : 1.055f * (float)Math.Pow(value, 1 / 2.4) - 0.055f;
 		}
 	}
 }
